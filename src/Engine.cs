@@ -88,14 +88,12 @@ public class Engine : MonoBehaviour
 
 		guiStyle_Task.wordWrap = true;
 
-		// These flags are copied before localStart runs, so the status bar gets the defaults, not
-		// the values a subclass sets there.
-		statusBar.SecondLvl = SecondLvl;
-		statusBar.FirstLvL = FirstLvL;
 		statusBar.guiStyle_Task = guiStyle_Task;
 
 		// localStart must run before ShowFuel is passed on, because subclasses may set it there.
 		localStart ();
+		statusBar.SecondLvl = SecondLvl;
+		statusBar.FirstLvL = FirstLvL;
 		statusBar.ShowFuel = ShowFuel;
 		guiStyle_Task.normal.textColor = Color.green;
 		guiStyle_Task.font = Resources.Load<Font>("manaspc");

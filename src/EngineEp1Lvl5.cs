@@ -7,6 +7,7 @@ public class EngineEp1Lvl5 : Engine {
 	{
 		// Fuel is limited by the saved multiplier. With KoefFuel 1 this gives 10.
 		Fuel = StartFuel * KoefFuel;
+		ShowFuel = true;
 		Task = "Достигните цели, обходя препятствия.";
 	}
 

@@ -7,6 +7,7 @@ public class EngineEp1Lvl8 : Engine {
 	{
 		// Fuel is StartFuel times KoefFuel, which is 10 at the default multiplier.
 		Fuel = StartFuel * KoefFuel;
+		ShowFuel = true;
 		Task = "Достигните цели, обходя препятствия.";
 	}
 

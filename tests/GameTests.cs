@@ -203,6 +203,47 @@ public class GameTests
 	}
 
 	[Fact]
+	public void StatusBarShowsWhatEachMissionTracks ()
+	{
+		string screen = Play ("Ep1Lvl1");
+		Assert.DoesNotContain ("Speed:", screen);
+		Assert.DoesNotContain ("Dist:", screen);
+		screen = Play ("Ep1Lvl2");
+		Assert.Contains ("Speed:0", screen);
+		Assert.DoesNotContain ("Dist:", screen);
+		for (int mission = 3; mission <= 9; mission++) {
+			screen = Play ("Ep1Lvl" + mission);
+			Assert.Contains ("Dist:30", screen);
+			Assert.Equal (mission >= 5, screen.Contains ("Fuel:10"));
+		}
+	}
+
+	[Theory]
+	[InlineData (5, 20f)]
+	[InlineData (6, 40f)]
+	[InlineData (7, 80f)]
+	[InlineData (8, 100f)]
+	[InlineData (9, 150f)]
+	public void FuelMissionsRunDryAndEndNearTheTarget (int mission, float coins)
+	{
+		string screen = Play ("Ep1Lvl" + mission, Ok, "touch " + Main + " 110");
+		Assert.Contains ("Fuel:0", screen);
+		Assert.EndsWith ("emitting:\n", screen);
+		Assert.InRange (Ship.velocity.magnitude, 9.9f, 10.2f);
+		Assert.DoesNotContain ("Уровень пройден", screen);
+		Host.Run ("wait 100");
+		Assert.Equal (mission, PlayerPrefs.GetInt ("NumComleteEp"));
+		Assert.Equal (coins, PlayerPrefs.GetFloat ("Money"));
+	}
+
+	[Fact]
+	public void TankUpgradeFillsTheFuelMissionsTank ()
+	{
+		Play ("Shop", "click 760,10", "click 200,200", "click 50,400");
+		Assert.Contains ("Fuel:12", Play ("Ep1Lvl5"));
+	}
+
+	[Fact]
 	public void ObstacleWalksItsPointsAndStartsAgain ()
 	{
 		Play ("Ep1Lvl4");
