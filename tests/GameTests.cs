@@ -50,6 +50,7 @@ public class GameTests
 		Assert.Equal ("Ep1Lvl2", Host.Scene);
 		Host.Run ("hold Esc 1");
 		Assert.Contains ("scene Ep1Lvl2", Host.Run ("click 400,90"));
+		Assert.Equal (1f, Time.timeScale);
 	}
 
 	[Fact]
