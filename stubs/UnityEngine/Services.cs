@@ -83,7 +83,10 @@ namespace UnityEngine
 
 		static void Set (string key, string value)
 		{
-			Get (key);
+			// FinishLevel sets Money on every GUI pass: the file is written only when a value changes.
+			if (Get (key) == value) {
+				return;
+			}
 			prefs[key] = value;
 			File.WriteAllLines (file, prefs.Select (pair => pair.Key + "=" + pair.Value));
 		}
