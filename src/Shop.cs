@@ -82,6 +82,11 @@ public class Shop : MonoBehaviour
 				PlayerPrefs.SetFloat("KoefBreaker", 0);
 				PlayerPrefs.SetFloat("KoefBreakerFuel", 1);
 				PlayerPrefs.SetFloat("KoefBreakerMoney", 1);
+				KoefFuel = 1;
+				KoefMoneyFuel = 1;
+				KoefBreaker = 1;
+				KoefBreakerFuel = 1;
+				KoefBreakerMoney = 1;
 			}  
 		}
 		if(whchs == WhatChoose.Fuel)
