@@ -303,19 +303,18 @@ public class Engine : MonoBehaviour
 				Fuel = Fuel - 1f * KoefBreakerFuel;
 			}
 		}
-		// The || means keyboard braking is undone in the same step unless the touch flag is also
-		// set.
-		if (Input.GetKeyUp(KeyCode.S) || !breaker) {
+		// Brake and flames stop when neither the key nor the touch button holds them.
+		if (Input.GetKeyUp(KeyCode.S) || !breaker && !Input.GetKey (KeyCode.S)) {
 			thisRigidBody.drag = 0f;
 		}
-		if (Input.GetKeyUp(KeyCode.W) || !mainEngine) {
+		if (Input.GetKeyUp(KeyCode.W) || !mainEngine && !Input.GetKey (KeyCode.W)) {
 			PSmain.enableEmission = false;
 			PSmain2.enableEmission = false;
 		}
-		if (Input.GetKeyUp(KeyCode.A) || !lManEngine) {
+		if (Input.GetKeyUp(KeyCode.A) || !lManEngine && !Input.GetKey (KeyCode.A)) {
 			PSLeft.enableEmission = false;
 		}
-		if (Input.GetKeyUp(KeyCode.D) || !rManEngine) {
+		if (Input.GetKeyUp(KeyCode.D) || !rManEngine && !Input.GetKey (KeyCode.D)) {
 			PSRight.enableEmission = false;
 		}
 		// The clamp makes the Fuel == 0 checks above meaningful on the next step.
