@@ -117,9 +117,9 @@ public class Engine : MonoBehaviour
 
 	void FixedUpdate()
 	{
-		// GetKeyDown is read in FixedUpdate, so a press that falls between physics steps can be
-		// missed.
-		if (Input.GetKeyDown (KeyCode.Escape)) {
+		// GetKey and not GetKeyDown: a press lasts over frames, so a physics step sees it even when
+		// the frame it began in had none.
+		if (Input.GetKey (KeyCode.Escape)) {
 			pauseMenu.Show = true;
 		}
 		Motion ();
