@@ -303,7 +303,8 @@ public class Engine : MonoBehaviour
 				Fuel = Fuel - 1f * KoefBreakerFuel;
 			}
 		}
-		// Brake and flames stop when neither the key nor the touch button holds them.
+		// Brake and flames stop when the key is let go, or when neither the key nor the touch button
+		// holds them.
 		if (Input.GetKeyUp(KeyCode.S) || !breaker && !Input.GetKey (KeyCode.S)) {
 			thisRigidBody.drag = 0f;
 		}
