@@ -128,7 +128,7 @@ public class Engine : MonoBehaviour
 		statusBar.Velocity = thisRigidBody.velocity.magnitude;
 		statusBar.Distance = Distance;
 		// Fuel is shown rounded to two decimals. For example, 9.876 shows as 9.88.
-		statusBar.Fuel = (float)Math.Round((double)Fuel, 2);
+		statusBar.Fuel = (float)Math.Round(Fuel, 2);
 	}
 	void OnGUI()
 	{
