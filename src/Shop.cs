@@ -107,7 +107,6 @@ public class Shop : MonoBehaviour
 		string canBuy;
 		// Price is 100, then 500, then 2500, because each purchase multiplies it by 5.
 		float CoastBU = 100 * KoefBreakerMoney;
-		float Result =  KoefBreaker* 1.1f;
 		bool BuyBool;
 		if(CurrentMoney >= CoastBU)
 		{
