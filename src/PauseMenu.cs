@@ -41,10 +41,6 @@ public class PauseMenu : MonoBehaviour
 		GUI.depth = -1;
 		if (Show == true) {
 
-			GUIStyle stl = new GUIStyle();
-			stl.stretchWidth = true;
-			stl.stretchHeight = true;
-
 			GUI.DrawTexture(new Rect(Screen.width/2 - 137,40, 274, 359), Resources.Load<Texture2D>("Textures/Backgrounds/pause_backround"));
 			// One style is shared and its background swapped before each button, so each button
 			// has to come right after its own assignment.

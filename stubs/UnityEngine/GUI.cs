@@ -88,7 +88,7 @@ namespace UnityEngine
 	public class GUIStyle
 	{
 		public GUIStyleState normal = new GUIStyleState ();
-		public bool wordWrap, stretchWidth, stretchHeight;
+		public bool wordWrap;
 		public Font font;
 		public int fontSize;
 		public TextAnchor alignment;
