@@ -1,4 +1,4 @@
-// Each job played through the host program's scenes, frames and typed input.
+// The game played through the host program's scenes, frames and typed input.
 using System.Linq;
 using System.Text.RegularExpressions;
 using UnityEngine;
